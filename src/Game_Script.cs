@@ -426,10 +426,6 @@ public class Game_Script : MonoBehaviour {
 	}
 	public void Restart()
 	{
-		// This steps "Level_Number" down by one before the reload, so the level loaded is the one
-		// before the current one. From level 0 it saves -1, and that value matches no level in
-		// Start.
-		PlayerPrefs.SetInt ("Level_Number", PlayerPrefs.GetInt ("Level_Number") - 1);
 		Time.timeScale = 1;
 		AudioListener.pause = false;
 		Loading_Script.Loading_Lev = true;
