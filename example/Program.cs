@@ -132,7 +132,7 @@ public static class Program {
 			Console.WriteLine ("The button of " + string.Join (" ", words) + " is not interactable.");
 			return;
 		}
-		method.Invoke (script, args);
+		method.Invoke (script, BindingFlags.DoNotWrapExceptions, null, args, null);
 	}
 
 	static void Print ()
