@@ -49,8 +49,7 @@ public class Menu_Script : MonoBehaviour {
 		if (PlayerPrefs.GetInt ("Lock_Number") > 0) {
 			// Highlights the button just below the unlock count. The loop that follows enables the
 			// first "Lock_Number" buttons, so that value must not exceed the length of LevelsBtn.
-			int _c = PlayerPrefs.GetInt ("Lock_Number") - 1;
-			LevelsBtn [_c].GetComponent<Image> ().color = Color.green;
+			LevelsBtn [PlayerPrefs.GetInt ("Lock_Number") - 1].GetComponent<Image> ().color = Color.green;
 		}
 
 		for (int i = 0;  i < PlayerPrefs.GetInt ("Lock_Number"); i++) {
