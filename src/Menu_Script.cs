@@ -162,7 +162,7 @@ public class Menu_Script : MonoBehaviour {
 			
 		} else {
 			enoughcoinstext.SetActive (true);
-			StartCoroutine ("txtdactv");
+			StartCoroutine ("HideEnoughCoinsText");
 		}
 	}
 	public void Char3_Selection()
@@ -174,7 +174,7 @@ public class Menu_Script : MonoBehaviour {
 
 		}else {
 			enoughcoinstext.SetActive (true);
-			StartCoroutine ("txtdactv");
+			StartCoroutine ("HideEnoughCoinsText");
 		}
 		
 	}
@@ -187,7 +187,7 @@ public class Menu_Script : MonoBehaviour {
 
 		}else {
 			enoughcoinstext.SetActive (true);
-			StartCoroutine ("txtdactv");
+			StartCoroutine ("HideEnoughCoinsText");
 		}
 	}
 	public void Char5_Selection()
@@ -199,10 +199,10 @@ public class Menu_Script : MonoBehaviour {
 
 		}else {
 			enoughcoinstext.SetActive (true);
-			StartCoroutine ("txtdactv");
+			StartCoroutine ("HideEnoughCoinsText");
 		}
 	}
-	IEnumerator txtdactv()
+	IEnumerator HideEnoughCoinsText()
 	{
 		yield return new WaitForSeconds (2f);
 		enoughcoinstext.SetActive (false);
