@@ -22,7 +22,7 @@ public class Game_Script : MonoBehaviour {
 	public Text Timer;
 	float TimeLeft;
 	public static bool TimeStop;
-	int co = 0;
+	int ModeIndex = 0;
 
 
 	public Image ChangeModeImage;
@@ -33,7 +33,7 @@ public class Game_Script : MonoBehaviour {
 	public Button SoundBt;
 	public Sprite SOn, SOff;
 
-	bool Ads;
+	bool InterstitialShown;
 	Transform Player;
 
 	public GameObject[] Charactors;
@@ -84,18 +84,18 @@ public class Game_Script : MonoBehaviour {
 
 		// With no saved mode the empty default matches no branch, so the steering settings and
 		// button sprites keep whatever values they already had.
-		string _s = PlayerPrefs.GetString("Mode", string.Empty);
-		if (_s == "Steering") {
+		string mode = PlayerPrefs.GetString("Mode", string.Empty);
+		if (mode == "Steering") {
 			RCC_Settings.instance.useSteeringWheelForSteering = true;
 			RCC_Settings.instance.useAccelerometerForSteering = false;
 			ChangeModeImage.sprite = Steering;
 			ChangeMode.image.sprite = bSteering;
-		} else if (_s == "Tilt") {
+		} else if (mode == "Tilt") {
 			RCC_Settings.instance.useSteeringWheelForSteering = false;
 			RCC_Settings.instance.useAccelerometerForSteering = true;
 			ChangeModeImage.sprite = Tilt;
 			ChangeMode.image.sprite = bTilt;
-		} else if (_s == "LeftRight") {
+		} else if (mode == "LeftRight") {
 			RCC_Settings.instance.useSteeringWheelForSteering = false;
 			RCC_Settings.instance.useAccelerometerForSteering = false;
 			ChangeModeImage.sprite = LeftRight;
@@ -239,9 +239,9 @@ public class Game_Script : MonoBehaviour {
 		yield return new WaitForSeconds (0.0025f);
 		LevelFailedPanel.SetActive (true);
 		AudioListener.pause = true;
-		// Ads blocks a second interstitial from this scene instance; the scene reload resets it to
-		// false.
-		if (Ads == false && PlayerPrefs.GetInt ("ADSUNLOCK") == 0) {
+		// InterstitialShown blocks a second interstitial from this scene instance; the scene
+		// reload resets it to false.
+		if (InterstitialShown == false && PlayerPrefs.GetInt ("ADSUNLOCK") == 0) {
 
 			// The ad networks are tried in order: Heyzap, then AdMob, then StartApp as the
 			// fallback.
@@ -256,7 +256,7 @@ public class Game_Script : MonoBehaviour {
 				StartAppWrapper.showAd ();
 			}
 
-			Ads = true;
+			InterstitialShown = true;
 		}
 		if (PlayerPrefs.GetInt ("ADSUNLOCK") == 0) {
 			Admob.Instance ().showBannerRelative (AdSize.MediumRectangle, AdPosition.TOP_LEFT, 0, "defaultBanner");
@@ -264,32 +264,32 @@ public class Game_Script : MonoBehaviour {
 	
 	}
 	/// <summary>
-	/// Each press moves on to the next mode in the order Tilt, LeftRight, Steering. co starts at 0
-	/// whatever mode was saved, so the first press always selects Tilt.
+	/// Each press moves on to the next mode in the order Tilt, LeftRight, Steering. ModeIndex
+	/// starts at 0 whatever mode was saved, so the first press always selects Tilt.
 	/// </summary>
 	public void Control_Mode()
 	{
-		co++;
-		if (co == 1) {
+		ModeIndex++;
+		if (ModeIndex == 1) {
 			RCC_Settings.instance.useSteeringWheelForSteering = false;
 			RCC_Settings.instance.useAccelerometerForSteering = true;
 			PlayerPrefs.SetString ("Mode", "Tilt");
 			ChangeModeImage.sprite = Tilt;
 			ChangeMode.image.sprite = bTilt;
-		} else if (co == 2) {
+		} else if (ModeIndex == 2) {
 			RCC_Settings.instance.useSteeringWheelForSteering = false;
 			RCC_Settings.instance.useAccelerometerForSteering = false;
 			PlayerPrefs.SetString ("Mode", "LeftRight");
 			ChangeModeImage.sprite = LeftRight;
 			ChangeMode.image.sprite = bLeftRight;
-		} else if (co == 3) {
+		} else if (ModeIndex == 3) {
 			RCC_Settings.instance.useSteeringWheelForSteering = true;
 			RCC_Settings.instance.useAccelerometerForSteering = false;
 			PlayerPrefs.SetString ("Mode", "Steering");
 			ChangeModeImage.sprite = Steering;
 			ChangeMode.image.sprite = bSteering;
 			// Resetting to 0 makes the next press select Tilt again.
-			co = 0;
+			ModeIndex = 0;
 		}
 
 	}
